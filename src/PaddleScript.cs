@@ -46,7 +46,7 @@ public class PaddleScript : MonoBehaviour
             if (theirPuckSc.GetPuckState() != myState)
             {
                 // change color to my color
-                if (theirPuckSc.GetPuckState() != PuckInGoalScript.puckState.none)
+                if (theirPuckSc.GetPuckState() != PuckInGoalScript.puckState.neutral)
                 {
                     // decrease the owner's score
                     myScoreCounter.DecreasePlayerScore(theirPuckSc.GetPuckState(), 1);

@@ -34,6 +34,7 @@ public class ToggleModeScript : MonoBehaviour {
 
             if (optionalButtonToSetActive)
             {
+                optionalButtonToSetActive.gameObject.SetActive(true);
             }
         }
         else
@@ -41,6 +42,7 @@ public class ToggleModeScript : MonoBehaviour {
             _animator.SetBool("IsOpen", false);
             if (optionalButtonToSetActive)
             {
+                optionalButtonToSetActive.gameObject.SetActive(false);
             }
         }
     }

@@ -1,0 +1,36 @@
+using System.Linq;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>Each test starts from a fresh world with the example's scenes registered.</summary>
+public abstract class World
+{
+    protected World()
+    {
+        Engine.Reset();
+        Scenes.Register();
+    }
+
+    /// <summary>Loads a match scene for the game type and runs its first frame.</summary>
+    protected static PlayerSpawner Load(string gameType, string scene = "Arena")
+    {
+        PlayerPrefs.SetString("GameType", gameType);
+        PlayerPrefs.SetString("LevelToLoad", scene);
+        SceneManager.LoadScene(scene);
+        Engine.Frame();
+        return Object.FindObjectOfType<PlayerSpawner>();
+    }
+
+    protected static GameObject MainMenu()
+    {
+        SceneManager.LoadScene("MainMenu");
+        Engine.Frame();
+        return GameObject.Find("GameTypes");
+    }
+
+    protected static T Find<T>() where T : Object => Object.FindObjectOfType<T>();
+    protected static GameObject[] Pucks() => GameObject.FindGameObjectsWithTag("Puck");
+}
