@@ -14,12 +14,16 @@ public abstract class World
         Scenes.Register();
     }
 
-    /// <summary>Loads a match scene for the game type and runs its first frame.</summary>
+    /// <summary>
+    /// Loads a match scene for the game type and runs its first two frames: the players that the
+    /// spawner switches on start in the second.
+    /// </summary>
     protected static PlayerSpawner Load(string gameType, string scene = "Arena")
     {
         PlayerPrefs.SetString("GameType", gameType);
         PlayerPrefs.SetString("LevelToLoad", scene);
         SceneManager.LoadScene(scene);
+        Engine.Frame();
         Engine.Frame();
         return Object.FindObjectOfType<PlayerSpawner>();
     }
