@@ -63,7 +63,8 @@ namespace UnityEngine
 
         public static void Run(float seconds)
         {
-            for (int i = 0; i < Math.Round(seconds / 0.02f); i++) Frame();
+            int frames = (int)Math.Round(seconds / 0.02f);
+            for (int i = 0; i < frames; i++) Frame();
         }
 
         public static void Frame(float seconds = 0.02f)
