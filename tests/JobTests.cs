@@ -384,7 +384,7 @@ public class JobTests : World
         Assert.True(state.isDead);
         Assert.True(Find<Timer>().countdownActivated);
 
-        GameObject bot = Object.Instantiate(spawner.singlePlayerBotSpawners[0].GetComponent<BehaviourSpawnObject>().objectToSpawn);
+        GameObject bot = Bot(spawner);
         Engine.Frame();
         Scenes.Enter(bot, border);
         Assert.Equal(-1, bot.GetComponent<PlayerMovementScript>().GetMovementDirection().x);

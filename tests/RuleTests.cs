@@ -4,9 +4,6 @@ using Xunit;
 
 public class RuleTests : World
 {
-    static GameObject Bot(PlayerSpawner spawner) =>
-        Object.Instantiate(spawner.singlePlayerBotSpawners[0].GetComponent<BehaviourSpawnObject>().objectToSpawn);
-
     [Theory]
     [InlineData("1Player", new[] { 0 }, 0f)]
     [InlineData("4Player", new[] { 1, 2, 3 }, 10f)]

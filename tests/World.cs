@@ -28,12 +28,15 @@ public abstract class World
         return Object.FindObjectOfType<PlayerSpawner>();
     }
 
-    protected static GameObject MainMenu()
+    protected static void MainMenu()
     {
         SceneManager.LoadScene("MainMenu");
         Engine.Frame();
-        return GameObject.Find("GameTypes");
     }
+
+    /// <summary>A bot cloned from the prefab that the bot spawners hold.</summary>
+    protected static GameObject Bot(PlayerSpawner spawner) =>
+        Object.Instantiate(spawner.singlePlayerBotSpawners[0].GetComponent<BehaviourSpawnObject>().objectToSpawn);
 
     protected static T Find<T>() where T : Object => Object.FindObjectOfType<T>();
     protected static GameObject[] Pucks() => GameObject.FindGameObjectsWithTag("Puck");
