@@ -43,9 +43,9 @@ void PrintScores(string what) => Console.WriteLine(what + " -> scores " + string
 
 GameObject FreePuck()
 {
-    // Pucks in a goal are held; a new one comes from the spawner in time.
+    // Pucks in a goal are held and new ones lie still until pushed; a moving one comes in time.
     GameObject puck;
-    while ((puck = GameObject.FindGameObjectsWithTag("Puck").FirstOrDefault(p => !p.GetComponent<PuckInGoalScript>().IsInGoal())) == null)
+    while ((puck = GameObject.FindGameObjectsWithTag("Puck").FirstOrDefault(p => !p.GetComponent<PuckInGoalScript>().IsInGoal() && p.GetComponent<Rigidbody2D>().velocity.magnitude > 0)) == null)
         Engine.Frame();
     return puck;
 }

@@ -292,8 +292,8 @@ public class PlayerSpawner : MonoBehaviour
 
                 for (int i = 0; i < players.Length; i++)
                 {
-                    // Keeps the highest index among the players still alive.
-                    if (!players[i].GetComponent<PlayerState>().isDead)
+                    // Keeps the highest index among the players in the match still alive.
+                    if (players[i].activeSelf && !players[i].GetComponent<PlayerState>().isDead)
                     {
                         playerIndex = i;
                     }

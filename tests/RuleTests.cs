@@ -6,6 +6,7 @@ public class RuleTests : World
 {
     [Theory]
     [InlineData("1Player", new[] { 0 }, 0f)]
+    [InlineData("2Player", new[] { 0 }, 3f)]
     [InlineData("4Player", new[] { 1, 2, 3 }, 10f)]
     [InlineData("2vs2", new[] { 0, 2 }, 3f)]
     [InlineData("2vs2", new[] { 1, 3 }, 60f)]
