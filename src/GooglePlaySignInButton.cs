@@ -24,13 +24,13 @@ public class GooglePlaySignInButton : MonoBehaviour {
     // Update is called once per frame
     void Update () {
         // Polled each frame so the button tracks state changes from outside this script; while
-        // connecting it is red on the next frame, since the player is not yet authenticated.
+        // connecting it stays yellow.
         if (Social.localUser.authenticated)
         {
             myButton.image.color = Color.green;
             myText.text = "Connected";
         }
-        else
+        else if (myText.text != "Connecting...")
         {
             myButton.image.color = Color.red;
         }

@@ -131,6 +131,10 @@ public class PuckInGoalScript : MonoBehaviour
             PlayerState goalPlayer = other.GetComponentInParent<PlayerState>();
             // The goal needs a PlayerState on itself or a parent.
             int playerNumber = goalPlayer.GetPlayerNumber();
+            // A full goal takes no puck that would score: it is neither scored nor held.
+            if (goalPlayer.goalIsFull && ((myState == puckState.neutral) || ((int)myState == playerNumber))){
+                return;
+            }
 
             // A neutral or own-colour puck scores and is held. A puck owned by anyone else costs
             // this player a life and is destroyed.
@@ -218,8 +222,8 @@ public class PuckInGoalScript : MonoBehaviour
     }
 
     IEnumerator AttachStayAndLeave(GameObject goal){
-        // If the goal already holds a puck nothing happens here. The caller has already changed
-        // the score, state and colour.
+        // The caller sends no puck to a full goal, and has already changed the score, state and
+        // colour.
         if (!goal.GetComponentInParent<PlayerState>().goalIsFull && !inGoal){
             myGoal = goal;
             inGoal = true;

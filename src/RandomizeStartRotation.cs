@@ -11,7 +11,7 @@ public class RandomizeStartRotation : MonoBehaviour
     public bool randomizeZ = true;
     void Awake()
     {
-        Vector3 newRotation = new Vector3(transform.rotation.x, transform.rotation.y, transform.rotation.z);
+        Vector3 newRotation = transform.rotation.eulerAngles;
         if (randomizeX){
             // The integer overload excludes 360, giving whole degrees 0–359.
             newRotation.x = Random.Range(0,360);

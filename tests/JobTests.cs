@@ -511,6 +511,12 @@ public class JobTests : World
         Assert.NotEqual(Quaternion.identity, effect.transform.rotation);
         Engine.Run(2.1f);
         Assert.True(effect == null);
+        GameObject tilted = new GameObject("Tilted");
+        tilted.SetActive(false);
+        tilted.transform.rotation = Quaternion.Euler(30, 0, 0);
+        tilted.AddComponent<RandomizeStartRotation>().randomizeX = false;
+        tilted.SetActive(true);
+        Assert.Equal(30, tilted.transform.rotation.eulerAngles.x, 2);
 
         Puck puck = Pucks()[0].GetComponent<Puck>();
         puck.AddParticleTime();

@@ -45,7 +45,7 @@ public class RuleTests : World
         Assert.Equal(PuckInGoalScript.puckState.one, held.GetPuckState());
 
         Scenes.Enter(pucks[1], goal);
-        Assert.Equal(2, score.p1Score);
+        Assert.Equal(1, score.p1Score);
         Assert.False(pucks[1].GetComponent<PuckInGoalScript>().IsInGoal());
     }
 

@@ -64,6 +64,19 @@ namespace UnityEngine
             AngleAxis(y, Vector3.up) * AngleAxis(x, Vector3.right) * AngleAxis(z, Vector3.forward);
         public static Quaternion Euler(Vector3 euler) => Euler(euler.x, euler.y, euler.z);
 
+        /// <summary>The angles that Euler turns back into this rotation, each in [0, 360).</summary>
+        public Vector3 eulerAngles
+        {
+            get
+            {
+                Vector3 radians = new Vector3(MathF.Asin(Math.Clamp(2 * (w * x - y * z), -1, 1)),
+                    MathF.Atan2(2 * (w * y + x * z), 1 - 2 * (x * x + y * y)),
+                    MathF.Atan2(2 * (w * z + x * y), 1 - 2 * (x * x + z * z)));
+                Vector3 degrees = radians * (180 / MathF.PI);
+                return new Vector3((degrees.x + 360) % 360, (degrees.y + 360) % 360, (degrees.z + 360) % 360);
+            }
+        }
+
         /// <summary>Turns the z axis onto forward, keeping y up; a zero vector gives identity.</summary>
         public static Quaternion LookRotation(Vector3 forward)
         {
