@@ -2,11 +2,6 @@ using UnityEngine;
 
 public class RemoveAdsScript : MonoBehaviour
 {
-    public RemoveAdsScript()
-    {
-
-    }
-
     public void RemoveAdsNow()
     {
         // A value of 0 for "Ads" makes both startup ad scripts skip every interstitial call.

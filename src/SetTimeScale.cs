@@ -4,11 +4,6 @@ using UnityEngine;
 
 public class SetTimeScale : MonoBehaviour
 {
-    public SetTimeScale()
-    {
-
-    }
-
     // Start is called before the first frame update
     void Start()
     {
