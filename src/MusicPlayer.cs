@@ -7,10 +7,10 @@ using UnityEngine.SceneManagement;
 public class MusicPlayer : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
-        int num = GameObject.FindGameObjectsWithTag("MusicPlayer").Length;
+        int musicPlayerCount = GameObject.FindGameObjectsWithTag("MusicPlayer").Length;
         // The count includes this object, so more than one means a copy already survives from an
         // earlier scene and this one is a duplicate.
-        if (num > 1 || SceneManager.GetActiveScene().name == "MainMenu")
+        if (musicPlayerCount > 1 || SceneManager.GetActiveScene().name == "MainMenu")
             Destroy(gameObject);
         else
         {
