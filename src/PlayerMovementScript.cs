@@ -69,15 +69,13 @@ public class PlayerMovementScript : MonoBehaviour
                     Vector3 vectorFromCenter = transform.position - orbitObject.transform.position;
                     // Cross(forward, r) is r turned 90 degrees counterclockwise, the tangent of
                     // this motion. On release the paddle carries on along it.
-                    Vector3 movingVector = Vector3.Cross(Vector3.forward, vectorFromCenter);
-                    moveDirection = movingVector;
+                    moveDirection = Vector3.Cross(Vector3.forward, vectorFromCenter);
                 }
                 else{
                      transform.RotateAround(orbitObject.transform.position, new Vector3(0, 0, 1), -Time.deltaTime * 150f);
                     Vector3 vectorFromCenter = transform.position - orbitObject.transform.position;
                     // Cross(back, r) is the clockwise tangent, matching the negative angle above.
-                    Vector3 movingVector = Vector3.Cross(Vector3.back, vectorFromCenter);
-                    moveDirection = movingVector;
+                    moveDirection = Vector3.Cross(Vector3.back, vectorFromCenter);
                 }
             }
             else{

@@ -411,17 +411,13 @@ public class PlayerSpawner : MonoBehaviour
         ScoreCounter scoreCounter = GameObject.Find("_ScoreCounter").GetComponent<ScoreCounter>();
 
         // Team one is players 1 and 3; team two is players 2 and 4.
-        int score = scoreCounter.GetPlayer1Score() + scoreCounter.GetPlayer3Score();
-
-        return score;
+        return scoreCounter.GetPlayer1Score() + scoreCounter.GetPlayer3Score();
     }
     private int GetTeamTwoScore()
     {
         ScoreCounter scoreCounter = GameObject.Find("_ScoreCounter").GetComponent<ScoreCounter>();
 
-        int score = scoreCounter.GetPlayer2Score() + scoreCounter.GetPlayer4Score();
-
-        return score;
+        return scoreCounter.GetPlayer2Score() + scoreCounter.GetPlayer4Score();
     }
 
     private void TeamOneAliveCheckTimer()
