@@ -21,7 +21,7 @@ public class Menu : MonoBehaviour {
         RectTransform rectTransform = GetComponent<RectTransform>();
         // Zeroed offsets stretch the panel to fill its anchors, whatever its placement in the
         // editor.
-        rectTransform.offsetMin = rectTransform.offsetMax = new Vector2(0, 0);
+        rectTransform.offsetMin = rectTransform.offsetMax = Vector2.zero;
     }
 
     public void Update()

@@ -36,7 +36,7 @@ public class PlayerMovementScript : MonoBehaviour
     {
         moveDirection = transform.right;
         // Centre of mass at the local origin, so torque spins the paddle about its pivot.
-        rotatingObject.GetComponent<Rigidbody2D>().centerOfMass = new Vector3(0,0,0);
+        rotatingObject.GetComponent<Rigidbody2D>().centerOfMass = Vector3.zero;
     }
 
     void Update()
@@ -65,14 +65,14 @@ public class PlayerMovementScript : MonoBehaviour
 
                 if (orbitingLeft){
                     // 150 degrees per second counterclockwise around the post.
-                    transform.RotateAround(orbitObject.transform.position, new Vector3(0, 0, 1), Time.deltaTime * 150f);
+                    transform.RotateAround(orbitObject.transform.position, Vector3.forward, Time.deltaTime * 150f);
                     Vector3 vectorFromCenter = transform.position - orbitObject.transform.position;
                     // Cross(forward, r) is r turned 90 degrees counterclockwise, the tangent of
                     // this motion. On release the paddle carries on along it.
                     moveDirection = Vector3.Cross(Vector3.forward, vectorFromCenter);
                 }
                 else{
-                     transform.RotateAround(orbitObject.transform.position, new Vector3(0, 0, 1), -Time.deltaTime * 150f);
+                     transform.RotateAround(orbitObject.transform.position, Vector3.forward, -Time.deltaTime * 150f);
                     Vector3 vectorFromCenter = transform.position - orbitObject.transform.position;
                     // Cross(back, r) is the clockwise tangent, matching the negative angle above.
                     moveDirection = Vector3.Cross(Vector3.back, vectorFromCenter);

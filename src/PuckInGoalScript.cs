@@ -231,7 +231,7 @@ public class PuckInGoalScript : MonoBehaviour
             GetComponent<AudioSource>().PlayOneShot(goalClip);
 
             // Stopped so physics does not fight the per-frame pinning.
-            myRigidbody.velocity = new Vector2(0,0);
+            myRigidbody.velocity = Vector2.zero;
 
             myGoal.GetComponentInParent<Animator>().SetBool("ballInGoal", true);
             myGoal.GetComponentInParent<PlayerState>().goalIsFull = true;

@@ -537,7 +537,7 @@ public class JobTests : World
         Assert.Equal((true, false), (stays.gameObject.activeSelf, goes.gameObject.activeSelf));
         Assert.Equal(parent.transform.position, child.transform.position);
         parent.transform.position = new Vector3(3, 2, 0);
-        child.transform.position = new Vector3(0, 0, 0);
+        child.transform.position = Vector3.zero;
         Engine.Frame();
         Assert.Equal(parent.transform.position, child.transform.position);
         Assert.False(PlayerPrefs.HasKey("GameType"));
