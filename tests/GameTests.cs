@@ -6,12 +6,12 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
-public class JobTests : World
+public class GameTests : World
 {
     static Toggle Toggle(string name) => GameObject.Find(name).GetComponent<Toggle>();
 
     [Fact]
-    public void Job01_ChooseTheGameTypeInTheMenu()
+    public void ChooseTheGameTypeInTheMenu()
     {
         MainMenu();
         Assert.Equal("1Player", PlayerPrefs.GetString("GameType"));
@@ -31,7 +31,7 @@ public class JobTests : World
     }
 
     [Fact]
-    public void Job02_ChooseTheLevelAndStartIt()
+    public void ChooseTheLevelAndStartIt()
     {
         MainMenu();
         GameObject arena = GameObject.Find("Arena");
@@ -56,7 +56,7 @@ public class JobTests : World
     }
 
     [Fact]
-    public void Job03_MenuScreens()
+    public void MenuScreens()
     {
         MainMenu();
         MenuManager manager = Find<MenuManager>();
@@ -88,7 +88,7 @@ public class JobTests : World
     }
 
     [Fact]
-    public void Job04_SoundOnAndOff()
+    public void SoundOnAndOff()
     {
         MainMenu();
         SoundOnOff sound = Find<SoundOnOff>();
@@ -105,7 +105,7 @@ public class JobTests : World
     }
 
     [Fact]
-    public void Job05_PickTheArenasPostFormation()
+    public void PickTheArenasPostFormation()
     {
         Load("2Player");
         ArenaOrbitsToSpawn orbits = Find<ArenaOrbitsToSpawn>();
@@ -125,7 +125,7 @@ public class JobTests : World
     }
 
     [Fact]
-    public void Job06_MusicAcrossScenes()
+    public void MusicAcrossScenes()
     {
         Load("2Player");
         GameObject music = GameObject.FindWithTag("MusicPlayer");
@@ -136,7 +136,7 @@ public class JobTests : World
     }
 
     [Fact]
-    public void Job07_Ads()
+    public void Ads()
     {
         PlayerPrefs.SetInt("Ads", 1);
         MainMenu();
@@ -168,7 +168,7 @@ public class JobTests : World
     }
 
     [Fact]
-    public void Job08_GooglePlaySignInAndAchievements()
+    public void GooglePlaySignInAndAchievements()
     {
         MainMenu();
         GooglePlaySignInButton button = Find<GooglePlaySignInButton>();
@@ -196,7 +196,7 @@ public class JobTests : World
     }
 
     [Fact]
-    public void Job09_MatchSetupForTheGameType()
+    public void MatchSetupForTheGameType()
     {
         PlayerSpawner spawner = Load("3Player");
         Assert.Equal(new[] { true, true, true, false }, spawner.players.Select(p => p.activeSelf));
@@ -219,7 +219,7 @@ public class JobTests : World
     }
 
     [Fact]
-    public void Job10_StartCountdown()
+    public void StartCountdown()
     {
         PlayerSpawner spawner = Load("1Player");
         StartTimer start = Find<StartTimer>();
@@ -249,7 +249,7 @@ public class JobTests : World
     }
 
     [Fact]
-    public void Job11_PaddleControlAndMovement()
+    public void PaddleControlAndMovement()
     {
         GameObject player = Load("2Player").players[0];
         Engine.Run(6.1f);
@@ -289,7 +289,7 @@ public class JobTests : World
     }
 
     [Fact]
-    public void Job12_TakingPucksOverAndScoring()
+    public void TakingPucksOverAndScoring()
     {
         PlayerSpawner spawner = Load("2Player");
         ScoreCounter score = Find<ScoreCounter>();
@@ -325,7 +325,7 @@ public class JobTests : World
     }
 
     [Fact]
-    public void Job13_PowerShotAndSlowMotion()
+    public void PowerShotAndSlowMotion()
     {
         PlayerSpawner spawner = Load("2Player");
         GameObject puck = Pucks()[0];
@@ -349,7 +349,7 @@ public class JobTests : World
     }
 
     [Fact]
-    public void Job14_PuckSpawning()
+    public void PuckSpawning()
     {
         Load("2Player");
         PuckSpawner spawner = Find<PuckSpawner>();
@@ -369,7 +369,7 @@ public class JobTests : World
     }
 
     [Fact]
-    public void Job15_LivesDeathAndRespawn()
+    public void LivesDeathAndRespawn()
     {
         PlayerSpawner spawner = Load("2Player");
         GameObject player = spawner.players[1];
@@ -405,7 +405,7 @@ public class JobTests : World
     }
 
     [Fact]
-    public void Job16_EndOfTheMatch()
+    public void EndOfTheMatch()
     {
         PlayerSpawner spawner = Load("4Player");
         Timer timer = Find<Timer>();
@@ -431,7 +431,7 @@ public class JobTests : World
     }
 
     [Fact]
-    public void Job17_SoloSurvival()
+    public void SoloSurvival()
     {
         PlayerSpawner spawner = Load("1Player");
         Engine.Run(8.2f);
@@ -453,7 +453,7 @@ public class JobTests : World
     }
 
     [Fact]
-    public void Job18_Race()
+    public void Race()
     {
         PlayerSpawner spawner = Load("2Player", "Race");
         Transform camera = Find<Camera>().transform;
@@ -476,7 +476,7 @@ public class JobTests : World
     }
 
     [Fact]
-    public void Job19_PauseAndTimeScale()
+    public void PauseAndTimeScale()
     {
         Load("2Player");
         TimeManager.instance.PauseGameNow();
@@ -500,7 +500,7 @@ public class JobTests : World
     }
 
     [Fact]
-    public void Job20_Effects()
+    public void Effects()
     {
         Load("2Player");
         Engine.Run(2.1f);
